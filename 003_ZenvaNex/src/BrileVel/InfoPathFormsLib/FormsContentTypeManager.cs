@@ -1,0 +1,283 @@
+using System;
+using System.Collections.Generic;
+using Microsoft.SharePoint;
+using Microsoft.SharePoint.Administration;
+using Microsoft.SharePoint.Workflow;
+using System.Collections;
+using System.Globalization;
+
+namespace BrileVel.InfoPathFormsLib
+{
+    /// <summary>
+    /// Reads and changes content types on the root web of the site at SiteURL, opening a new SPSite
+    /// and SPWeb on each call.
+    /// </summary>
+    public class FormsContentTypeManager
+    {
+        
+        /// <summary>
+        /// Groups content types by Group name. It is never cleared, so calling
+        /// GetFormContentTypesList twice adds every content type again.
+        /// </summary>
+        private Hashtable ctHashtable = new Hashtable();
+        
+        private string siteURL;
+
+        public string SiteURL
+        {
+            get { return siteURL; }
+            set { siteURL = value; }
+        }
+
+        public Hashtable GetFormContentTypesList()
+        {
+            List<FormContentType> fCTList = null;
+            FormContentType fCT = new FormContentType();
+            using (SPSite site = new SPSite(siteURL))
+            {
+                using (SPWeb web = site.OpenWeb())
+                {
+                    SPContentTypeCollection sPContentTypeCollection = web.ContentTypes;
+
+                    foreach (SPContentType ct in sPContentTypeCollection)
+                    {
+                        // Creates the list the first time a group is seen; the lookup below then
+                        // fetches it for every content type in that group.
+                        if (!ctHashtable.Contains(ct.Group))
+                        {
+                            fCTList = new List<FormContentType>();
+                            ctHashtable.Add(ct.Group, fCTList);
+                        }
+                        fCT = new FormContentType();
+                        fCT.Name = ct.Name;
+                        fCT.ContentTypeID = ct.Id.ToString();
+                        fCT.GroupName = ct.Group;
+                        fCT.WorkflowAssociationsCount = ct.WorkflowAssociations.Count;
+                        // WorkflowNames stays null when a content type has no associations; each
+                        // name is shown as "association(template)".
+                        if (fCT.WorkflowAssociationsCount > 0)
+                        {
+                            fCT.WorkflowNames = new List<string>();
+                            foreach (SPWorkflowAssociation w in ct.WorkflowAssociations)
+                            {
+                                fCT.WorkflowNames.Add(w.Name + "(" + w.BaseTemplate.Name + ")");
+                            }
+                        }
+                        fCTList = ctHashtable[ct.Group] as List<FormContentType>;
+                        fCTList.Add(fCT);
+                    }
+                    web.Close();
+                }
+                site.Close();
+            }
+            return ctHashtable;
+        }
+
+        /// <summary>
+        /// The indexer is used without a null check, so an unknown name throws
+        /// NullReferenceException here.
+        /// </summary>
+        public FormContentType GetContentTypeByName(string name)
+        {
+            FormContentType fCT = null;
+            using (SPSite site = new SPSite(siteURL))
+            {
+                using (SPWeb web = site.OpenWeb())
+                {
+                    SPContentType ct = web.ContentTypes[name];
+                    fCT = new FormContentType();
+                    fCT.Name = ct.Name;
+                    fCT.ContentTypeID = ct.Id.ToString();
+                    fCT.GroupName = ct.Group;
+                    fCT.WorkflowAssociationsCount = ct.WorkflowAssociations.Count;
+                }
+            }
+            return fCT;
+        }
+
+        public List<WorkflowItem> GetWorkflowsAvailable()
+        {
+            List<WorkflowItem> workflowItemList = new List<WorkflowItem>();
+            WorkflowItem workflowItem = null;
+            using (SPSite site = new SPSite(siteURL))
+            {
+                using (SPWeb web = site.OpenWeb())
+                {
+                    // A null category returns templates of every category.
+                    SPWorkflowTemplateCollection workflowTemplateCollection = site.WorkflowManager.GetWorkflowTemplatesByCategory(web, null);
+                    foreach (SPWorkflowTemplate workflowTemplate in workflowTemplateCollection)
+                    {
+                        workflowItem = new WorkflowItem();
+                        workflowItem.Name = workflowTemplate.Name;
+                        workflowItem.Id = workflowTemplate.Id;
+                        workflowItemList.Add(workflowItem);
+                    }
+                }
+            }
+            return workflowItemList;
+        }
+
+        /// <summary>
+        /// Replaces an association named wfName: any existing one is removed first, then a new one
+        /// that auto-starts on item creation is added. All errors are swallowed, so an unknown
+        /// content type or template fails silently.
+        /// </summary>
+        public void AddWorkflowAssociation(FormContentType fCT, string wfTemplateName, string tasksListName, string historyListName, string wfName)
+        {
+
+            using (SPSite site = new SPSite(siteURL))
+            {
+                using (SPWeb web = site.OpenWeb())
+                {
+                    try
+                    {
+                        SPContentType ct = web.ContentTypes[fCT.Name];
+                        
+                        if (ct.WorkflowAssociations.Count > 0)
+                        {
+                            foreach (SPWorkflowAssociation w in ct.WorkflowAssociations)
+                            {
+                                // Only the first association with this exact, case-sensitive name
+                                // is removed; break also stops enumeration right after changing
+                                // the collection.
+                                if (w.Name.Equals(wfName))
+                                {
+                                    ct.RemoveWorkflowAssociation(w);
+                                    break;
+                                }
+                            }
+                        }
+
+                        SPWorkflowTemplateCollection workflowTemplateCollection = site.WorkflowManager.GetWorkflowTemplatesByCategory(web, null);
+
+                        SPWorkflowTemplate workflowTemplate = workflowTemplateCollection.GetTemplateByName(wfTemplateName, System.Globalization.CultureInfo.CurrentCulture);
+                        SPWorkflowAssociation association = SPWorkflowAssociation.CreateSiteContentTypeAssociation(workflowTemplate, wfName, tasksListName, historyListName);
+                        association.AutoStartCreate = true;
+                        ct.AddWorkflowAssociation(association);
+                    }
+                    catch (Exception)
+                    {
+                      
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Same as the single form but per content type; one failure skips only that content type
+        /// and the rest continue.
+        /// </summary>
+        public void AddWorkflowAssociation(List<FormContentType> fCTList, string wfTemplateName, string tasksListName, string historyListName, string wfName)
+        {
+            
+            using (SPSite site = new SPSite(siteURL))
+            {
+                using (SPWeb web = site.OpenWeb())
+                {
+                    foreach (FormContentType fCT in fCTList)
+                    {
+
+                        try
+                        {
+                            
+                            SPContentType ct = web.ContentTypes[fCT.Name];
+                            
+                            if (ct.WorkflowAssociations.Count > 0)
+                            {
+                                foreach (SPWorkflowAssociation w in ct.WorkflowAssociations)
+                                {
+                                    if (w.Name.Equals(wfName))
+                                    {
+                                        ct.RemoveWorkflowAssociation(w);
+                                        break;
+                                    }
+                                }
+                            }
+
+                            SPWorkflowTemplateCollection workflowTemplateCollection = site.WorkflowManager.GetWorkflowTemplatesByCategory(web, null);
+
+                            SPWorkflowTemplate workflowTemplate = workflowTemplateCollection.GetTemplateByName(wfTemplateName, System.Globalization.CultureInfo.CurrentCulture);
+                            SPWorkflowAssociation association = SPWorkflowAssociation.CreateSiteContentTypeAssociation(workflowTemplate, wfName, tasksListName, historyListName);
+                            association.AutoStartCreate = true;
+                            ct.AddWorkflowAssociation(association);
+                        }
+                        catch (Exception)
+                        {
+                           
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The try wraps the whole loop, so the first failing content type stops removal for all
+        /// that follow.
+        /// </summary>
+        public void RemoveWorkflowAssociation(List<FormContentType> fCTList, string wfName)
+        {
+
+            using (SPSite site = new SPSite(siteURL))
+            {
+                using (SPWeb web = site.OpenWeb())
+                {
+                    try
+                    {
+                        foreach (FormContentType fCT in fCTList)
+                        {
+                            SPContentType ct = web.ContentTypes[fCT.Name];
+                            if (ct.WorkflowAssociations.Count > 0)
+                            {
+                                foreach (SPWorkflowAssociation w in ct.WorkflowAssociations)
+                                {
+                                    if (w.Name.Equals(wfName))
+                                    {
+                                        ct.RemoveWorkflowAssociation(w);
+                                        break;
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    catch (Exception)
+                    {
+                       
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// Removes only the first association whose name matches wfName exactly, and silently does
+        /// nothing on any error.
+        /// </summary>
+        public void RemoveWorkflowAssociation(FormContentType fCT, string wfName)
+        {
+
+            using (SPSite site = new SPSite(siteURL))
+            {
+                using (SPWeb web = site.OpenWeb())
+                {
+                    try
+                    {
+                        SPContentType ct = web.ContentTypes[fCT.Name];
+                        if (ct.WorkflowAssociations.Count > 0)
+                        {
+                            foreach (SPWorkflowAssociation w in ct.WorkflowAssociations)
+                            {
+                                if (w.Name.Equals(wfName))
+                                {
+                                    ct.RemoveWorkflowAssociation(w);
+                                    break;
+                                }
+                            }
+                        }
+                    }
+                    catch (Exception)
+                    {
+                   
+                    }
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+using Microsoft.SharePoint;
+
+namespace BrileVel.InfoPathFormsWSPLib
+{
+    public class FormsContentTypeManager
+    {
+        public void GetContentTypesList()
+        {
+            using (SPSite site = new SPSite("http://<SharePoint_Site_URL>"))
+            {
+                // OpenWeb with no argument opens the web addressed by the site URL; disposing it
+                // and the site releases their unmanaged resources even if enumeration throws.
+                using (SPWeb web = site.OpenWeb())
+                {
+                    SPContentTypeCollection lists = web.ContentTypes;
+                    // Groups are printed once per content type, so shared group names repeat.
+                    foreach (SPContentType aList in lists)
+                    {
+                        Console.WriteLine(aList.Group);
+                    }
+                    web.Close();
+                }
+                site.Close();
+            }
+        }
+    }
+}
