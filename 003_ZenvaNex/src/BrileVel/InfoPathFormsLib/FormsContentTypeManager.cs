@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.SharePoint;
-using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint.Workflow;
 using System.Collections;
 using System.Globalization;
+using ZenvaNex.InfoPathFormsLib;
 
 namespace BrileVel.InfoPathFormsLib
 {

@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using Microsoft.SharePoint;
-using Microsoft.SharePoint.Administration;
-using Microsoft.SharePoint.Deployment;
+using ZenvaNex.InfoPathFormsLib;
 using System.IO;
 using System.Diagnostics;
 

@@ -3,8 +3,8 @@ using System;
 namespace ZenvaNex.InfoPathFormsLib
 {
     /// <summary>
-    /// One form template to package. FormPath must contain a backslash-separated file name. DllPath
-    /// may be left empty so it is looked up inside the template.
+    /// One form template to package. DllPath may be left empty so it is looked up inside the
+    /// template.
     /// </summary>
     public class FormFeature
     { 

@@ -29,8 +29,9 @@ namespace ZenvaNex.InfoPathFormsLib
         /// <returns></returns>
         public Hashtable GetFormContentTypesList()
         {
-            // Groups content types by their Group name. ctHashtable is an instance field and is
-            // never cleared, so a second call adds every content type to the lists again.
+            // Groups content types by their Group name. Each call starts a new table, so reading
+            // the list again after a change shows it once.
+            ctHashtable = new Hashtable();
             List<FormContentType> ctList = null;
             FormContentType newFormContentType = new FormContentType();
             using (SPSite site = new SPSite(siteURL))

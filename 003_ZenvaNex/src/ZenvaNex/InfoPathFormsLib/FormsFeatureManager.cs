@@ -200,7 +200,7 @@ namespace ZenvaNex.InfoPathFormsLib
             strXml.Append("<?xml version='1.0' encoding='utf-8' ?> ")
                 .Append("<Elements xmlns='http://schemas.microsoft.com/sharepoint/'> ")
                 .Append("<Module Name='XSN' Url='FormServerTemplates' RootWebOnly='TRUE'> ")
-                .Append("<File Url='" + formInfo.FormPath.Substring(formInfo.FormPath.LastIndexOf(@"\") + 1) + @"' Name='" + formInfo.FormPath.Substring(formInfo.FormPath.LastIndexOf(@"\") + 1) + @"' Type='GhostableInLibrary'/> ")
+                .Append("<File Url='" + Path.GetFileName(formInfo.FormPath) + @"' Name='" + Path.GetFileName(formInfo.FormPath) + @"' Type='GhostableInLibrary'/> ")
                 .Append("</Module> ")
                 .Append("</Elements> ");
 
@@ -225,12 +225,12 @@ namespace ZenvaNex.InfoPathFormsLib
                 .Append(@"</ActivationDependencies> ")
                 .Append(@"<ElementManifests> ")
                 .Append(@"<ElementManifest Location='elements.xml'/> ")
-                .Append(@"<ElementFile Location='" + formInfo.FormPath.Substring(formInfo.FormPath.LastIndexOf(@"\") + 1) + @"'/> ");
+                .Append(@"<ElementFile Location='" + Path.GetFileName(formInfo.FormPath) + @"'/> ");
             // Lists the assembly only when it was actually copied, because ProcessForm clears
             // HasCodeBehind when no DLL was found.
             if (formInfo.HasCodeBehind)
             {
-                strXml.Append(@"<ElementFile Location='" + formInfo.DllPath.Substring(formInfo.DllPath.LastIndexOf(@"\") + 1) + "' /> ");
+                strXml.Append(@"<ElementFile Location='" + Path.GetFileName(formInfo.DllPath) + "' /> ");
             }
             strXml.Append(@"</ElementManifests> ")
                 .Append(@"<Properties> ")

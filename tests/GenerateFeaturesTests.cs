@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Xunit;
+using ZenvaNex.InfoPathFormsLib;
+
+namespace Tests
+{
+    public class GenerateFeaturesTests : Workspace
+    {
+        private string FeatureFile(string title, string fileName)
+        {
+            return File.ReadAllText(Path.Combine(Folder, "Output/12/TEMPLATE/FEATURES", title, fileName));
+        }
+
+        /// <summary>
+        /// Filled as btnGenFeatures_Click fills it.
+        /// </summary>
+        private static FormFeature Feature(string formPath, bool hasCodeBehind, string dllPath)
+        {
+            FormFeature feature = new FormFeature();
+            feature.FormPath = formPath;
+            feature.HasCodeBehind = hasCodeBehind;
+            feature.DllPath = dllPath;
+            feature.Title = new FileInfo(feature.FormPath).Name;
+            feature.Title = feature.Title.Substring(0, feature.Title.IndexOf("."));
+            feature.FeatureID = Guid.NewGuid();
+            return feature;
+        }
+
+        [Fact]
+        public void FormWithGivenDllGetsAFeatureFolderNamingBoth()
+        {
+            File.WriteAllText("Common.dll", "code");
+            FormFeature feature = Feature(Cabinet("Leave.Request.xsn", "manifest.xsf"), true, Path.Combine(Folder, "Common.dll"));
+
+            string log = new FormsFeatureManager().ProcessForms(new List<FormFeature> { feature });
+
+            Assert.Equal("Leave.Request.xsn - Found code behind - Successed" + Environment.NewLine, log);
+            Assert.Equal("code", FeatureFile("Leave", "Common.dll"));
+            Assert.True(File.Exists(Path.Combine(Folder, "Output/12/TEMPLATE/FEATURES/Leave/Leave.Request.xsn")));
+            Assert.Contains("<File Url='Leave.Request.xsn' Name='Leave.Request.xsn' Type='GhostableInLibrary'/>", FeatureFile("Leave", "elements.xml"));
+            string featureXml = FeatureFile("Leave", "feature.xml");
+            Assert.Contains("Id='" + feature.FeatureID + "' Title='Leave'", featureXml);
+            Assert.Contains("<ElementFile Location='Leave.Request.xsn'/> <ElementFile Location='Common.dll' />", featureXml);
+        }
+
+        [Fact]
+        public void CodeBehindIsTakenFromTheCabinetOrDropped()
+        {
+            FormFeature audit = Feature(Cabinet("Audit.xsn", "manifest.xsf", "Audit.dll"), true, "");
+            FormFeature expense = Feature(Cabinet("Expense.xsn", "view1.xsl"), true, "");
+
+            string log = new FormsFeatureManager().ProcessForms(new List<FormFeature> { audit, expense });
+
+            Assert.Equal("Audit.xsn - Found code behind - Successed" + Environment.NewLine
+                + "Expense.xsn - No code behind - Successed" + Environment.NewLine, log);
+            Assert.Equal("Audit.dll", FeatureFile("Audit", "Audit.dll"));
+            Assert.Contains("<ElementFile Location='Audit.dll' />", FeatureFile("Audit", "feature.xml"));
+            Assert.False(expense.HasCodeBehind);
+            Assert.DoesNotContain(".dll", FeatureFile("Expense", "feature.xml"));
+            Assert.False(Directory.Exists("UnCabbed"));
+            Assert.False(File.Exists("Audit.cab"));
+        }
+
+        [Fact]
+        public void AFormThatCannotBeReadIsLoggedAsFailedAndRethrown()
+        {
+            File.WriteAllText("Broken.xsn", "not a cabinet");
+            FormsFeatureManager manager = new FormsFeatureManager();
+
+            Exception missing = Assert.Throws<Exception>(() => manager.ProcessForm(Feature(Path.Combine(Folder, "Gone.xsn"), false, "")));
+            Assert.Throws<Exception>(() => manager.ProcessForm(Feature(Path.Combine(Folder, "Broken.xsn"), true, "")));
+
+            Assert.Contains("Gone.xsn", missing.Message);
+            Assert.Equal("Gone.xsn - FailedBroken.xsn - Failed", manager.ProcessForms(new List<FormFeature>()));
+        }
+    }
+}

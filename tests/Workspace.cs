@@ -1,0 +1,55 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// Each test runs in a new, empty current folder that holds a small farm file.
+    /// </summary>
+    public abstract class Workspace : IDisposable
+    {
+        protected const string SiteUrl = "http://localhost/sites/forms";
+        protected static readonly string Stubs = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs"));
+        protected readonly string Folder = Path.Combine(Path.GetTempPath(), "ipf-" + Guid.NewGuid().ToString("N"));
+        private readonly string previous = Environment.CurrentDirectory;
+
+        protected Workspace()
+        {
+            Directory.CreateDirectory(Folder);
+            Environment.CurrentDirectory = Folder;
+            File.WriteAllText("farm.xml",
+                "<Farm><Site Url='" + SiteUrl + "/'>" +
+                "<WorkflowTemplate Name='Approval' Id='c6964bff-bf8d-41ac-ad5e-b61ec111731c'/>" +
+                "<WorkflowTemplate Name='Feedback' Id='46c389a4-6e18-476c-aa17-289b0c79fb8f'/>" +
+                "<ContentType Name='Form' Id='0x010101' Group='Documents'>" +
+                "<WorkflowAssociation Name='Review' Template='Approval' TaskList='Tasks' HistoryList='History' AutoStartCreate='true'/></ContentType>" +
+                "<ContentType Name='Audit' Id='0x01010101' Group='InfoPath'/>" +
+                "<ContentType Name='Expense' Id='0x01010102' Group='InfoPath'/>" +
+                "</Site></Farm>");
+        }
+
+        /// <summary>
+        /// Writes the files into a new cabinet with gcab, as InfoPath publishes a form template.
+        /// </summary>
+        protected string Cabinet(string cabinetName, params string[] fileNames)
+        {
+            foreach (string fileName in fileNames)
+                File.WriteAllText(fileName, fileName);
+            Process gcab = Process.Start(new ProcessStartInfo("gcab", "-c -n " + cabinetName + " " + string.Join(" ", fileNames)) { UseShellExecute = false });
+            gcab.WaitForExit();
+            return Path.Combine(Folder, cabinetName);
+        }
+
+        public void Dispose()
+        {
+            Environment.CurrentDirectory = previous;
+            // Not Directory.Delete: under MONO_IOMAP it mistakes the folder that FormsFeatureManager
+            // creates under the relative name "Output\12\TEMPLATE\FEATURES" for Output/12/...
+            Process.Start("rm", "-rf " + Folder).WaitForExit();
+        }
+    }
+}
