@@ -13,21 +13,6 @@ namespace Tests
             return File.ReadAllText(Path.Combine(Folder, "Output/12/TEMPLATE/FEATURES", title, fileName));
         }
 
-        /// <summary>
-        /// Filled as btnGenFeatures_Click fills it.
-        /// </summary>
-        private static FormFeature Feature(string formPath, bool hasCodeBehind, string dllPath)
-        {
-            FormFeature feature = new FormFeature();
-            feature.FormPath = formPath;
-            feature.HasCodeBehind = hasCodeBehind;
-            feature.DllPath = dllPath;
-            feature.Title = new FileInfo(feature.FormPath).Name;
-            feature.Title = feature.Title.Substring(0, feature.Title.IndexOf("."));
-            feature.FeatureID = Guid.NewGuid();
-            return feature;
-        }
-
         [Fact]
         public void FormWithGivenDllGetsAFeatureFolderNamingBoth()
         {

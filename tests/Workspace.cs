@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using Xunit;
+using ZenvaNex.InfoPathFormsLib;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -39,9 +40,39 @@ namespace Tests
         {
             foreach (string fileName in fileNames)
                 File.WriteAllText(fileName, fileName);
-            Process gcab = Process.Start(new ProcessStartInfo("gcab", "-c -n " + cabinetName + " " + string.Join(" ", fileNames)) { UseShellExecute = false });
-            gcab.WaitForExit();
+            Run("gcab", "-c -n \"" + cabinetName + "\" " + string.Join(" ", fileNames));
             return Path.Combine(Folder, cabinetName);
+        }
+
+        /// <summary>
+        /// Filled as btnGenFeatures_Click fills it.
+        /// </summary>
+        protected static FormFeature Feature(string formPath, bool hasCodeBehind, string dllPath)
+        {
+            FormFeature feature = new FormFeature();
+            feature.FormPath = formPath;
+            feature.HasCodeBehind = hasCodeBehind;
+            feature.DllPath = dllPath;
+            feature.Title = new FileInfo(feature.FormPath).Name;
+            feature.Title = feature.Title.Substring(0, feature.Title.IndexOf("."));
+            feature.FeatureID = Guid.NewGuid();
+            return feature;
+        }
+
+        /// <summary>
+        /// Lays the WSP scripts of stubs/ in the current folder, as the program's start command does.
+        /// </summary>
+        protected static void LayScripts()
+        {
+            Run("cp", "-r " + Stubs + "/ExecWSPBuilder.bat " + Stubs + "/InstallWSP.bat " + Stubs + "/WSPBuilderLib .");
+        }
+
+        protected static string Run(string fileName, string arguments)
+        {
+            Process process = Process.Start(new ProcessStartInfo(fileName, arguments) { UseShellExecute = false, RedirectStandardOutput = true });
+            string output = process.StandardOutput.ReadToEnd();
+            process.WaitForExit();
+            return output;
         }
 
         public void Dispose()
@@ -49,7 +80,7 @@ namespace Tests
             Environment.CurrentDirectory = previous;
             // Not Directory.Delete: under MONO_IOMAP it mistakes the folder that FormsFeatureManager
             // creates under the relative name "Output\12\TEMPLATE\FEATURES" for Output/12/...
-            Process.Start("rm", "-rf " + Folder).WaitForExit();
+            Run("rm", "-rf " + Folder);
         }
     }
 }
