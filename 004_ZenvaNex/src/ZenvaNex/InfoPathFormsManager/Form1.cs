@@ -6,6 +6,7 @@ using Environment = System.Environment;
 using System.Diagnostics;
 using ZenvaNex.InfoPathFormsLib;
 using System.IO;
+using BrileVel.InfoPathFormsWSPCreator;
 
 namespace ZenvaNex.InfoPathFormsManager
 {
@@ -62,7 +63,7 @@ namespace ZenvaNex.InfoPathFormsManager
             {
                 // The list box shows only the file name, but masterListForms keeps full paths at
                 // the same indices. RemoveForm depends on that alignment.
-                listBoxForms.Items.Add(item.Substring(item.LastIndexOf("\\") + 1));
+                listBoxForms.Items.Add(Path.GetFileName(item));
             }
         }
 
@@ -374,7 +375,15 @@ namespace ZenvaNex.InfoPathFormsManager
                 MessageBox.Show("Item clicked: " + target);
                 return;
             }
-            System.Diagnostics.Process.Start(target);
+            try
+            {
+                System.Diagnostics.Process.Start(target);
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                // Mono cannot open a document through the shell; the desktop's opener does.
+                System.Diagnostics.Process.Start("xdg-open", target);
+            }
         }
 
     }

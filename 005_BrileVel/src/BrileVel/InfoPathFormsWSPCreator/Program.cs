@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using BrileVel.InfoPathFormsLib;
+using ZenvaNex.InfoPathFormsLib;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
@@ -20,7 +20,7 @@ namespace BrileVel.InfoPathFormsWSPCreator
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new Form1());
+            Application.Run(new ZenvaNex.InfoPathFormsManager.Form1());
         }
     }
 
@@ -409,7 +409,7 @@ namespace BrileVel.InfoPathFormsWSPCreator
                 fm.ProcessForm(ff);
             }
 
-            fm.RunWSPBuilder();
+            fm.RunWSPBuilder("");
         }
 
         private void btnSelectForms_Click(object sender, EventArgs e)
@@ -648,7 +648,7 @@ namespace BrileVel.InfoPathFormsWSPCreator
         private void StartWSPProcessing()
         {
             FormsFeatureManager fm = new FormsFeatureManager();
-            fm.RunWSPBuilder();
+            fm.RunWSPBuilder("");
         }
 
        
