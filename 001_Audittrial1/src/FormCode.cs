@@ -1,9 +1,7 @@
 using System;
 using System.Xml.XPath;
 using System.Xml.Xsl;
-using Microsoft.Office.Interop.InfoPath;
 using Microsoft.Office.InfoPath;
-using SAF = Microsoft.Office.InfoPath.SemiTrust;
  
 namespace Audit_trial1
 {
