@@ -28,6 +28,7 @@ namespace Tests
             string featureXml = FeatureFile("Leave", "feature.xml");
             Assert.Contains("Id='" + feature.FeatureID + "' Title='Leave'", featureXml);
             Assert.Contains("<ElementFile Location='Leave.Request.xsn'/> <ElementFile Location='Common.dll' />", featureXml);
+            Assert.Equal(Path.Combine(Folder, "Common.dll"), feature.DllPath);
         }
 
         [Fact]
@@ -46,6 +47,19 @@ namespace Tests
             Assert.DoesNotContain(".dll", FeatureFile("Expense", "feature.xml"));
             Assert.False(Directory.Exists("UnCabbed"));
             Assert.False(File.Exists("Audit.cab"));
+        }
+
+        [Fact]
+        public void ASecondGenerateLooksTheDllUpInTheCabinetAgain()
+        {
+            List<FormFeature> formFeatureList = new List<FormFeature> { Feature(Cabinet("Leave.Request.xsn", "manifest.xsf", "LeaveCode.dll"), true, "") };
+            File.Delete("LeaveCode.dll");
+
+            foreach (int run in new int[] { 1, 2 })
+                Assert.Equal("Leave.Request.xsn - Found code behind - Successed" + Environment.NewLine, new FormsFeatureManager().ProcessForms(formFeatureList));
+
+            Assert.Contains("<ElementFile Location='LeaveCode.dll' />", FeatureFile("Leave", "feature.xml"));
+            Assert.Equal("LeaveCode.dll", FeatureFile("Leave", "LeaveCode.dll"));
         }
 
         [Fact]

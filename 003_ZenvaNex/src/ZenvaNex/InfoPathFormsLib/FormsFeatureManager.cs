@@ -106,7 +106,8 @@ namespace ZenvaNex.InfoPathFormsLib
                             File.Copy(formFeature.FormPath, cabFile, true);
 
                         // This overwrites the static UnzipPath, which is shared by every caller.
-                        // The finally block then deletes this directory with all its contents.
+                        // The finally block then deletes this directory with all its contents and
+                        // clears the DllPath taken from it, so the next run looks it up again.
                         ZipManager.UnzipPath = Environment.CurrentDirectory + @"\UnCabbed";
                         ZipManager.ExtractItems(cabFile);
                         File.Delete(cabFile);
@@ -170,11 +171,13 @@ namespace ZenvaNex.InfoPathFormsLib
             {
                 // Cleanup errors are swallowed so they cannot mask the result. UnzipPath is always
                 // non-empty, so the extraction folder is deleted on every call, even for forms
-                // without code behind.
+                // without code behind. A DllPath found in that folder goes with it; one the caller
+                // gave stays.
                 try
                 {
                     if (!string.IsNullOrEmpty(cabFile))
                     {
+                        formFeature.DllPath = string.Empty;
                         File.Delete(cabFile);
                     }
                     if (!string.IsNullOrEmpty(ZipManager.UnzipPath))
