@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using Xunit;
@@ -53,22 +52,11 @@ namespace Tests
         [Fact]
         public void QuickTestConsoleWritesEachGroupWithItsContentTypes()
         {
-            TextWriter console = Console.Out;
-            StringWriter output = new StringWriter();
-            Console.SetOut(output);
-            Console.SetIn(new StringReader(""));
-            try
-            {
-                Assembly.Load("QuickTestConsole").EntryPoint.Invoke(null, new object[] { new[] { SiteUrl } });
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
+            string output = RunMain(Assembly.Load("QuickTestConsole"), SiteUrl);
 
             string nl = Environment.NewLine;
-            Assert.Contains("Documents" + nl + "    Form: Review(Approval)" + nl, output.ToString());
-            Assert.Contains("InfoPath" + nl + "    Audit" + nl + "    Expense" + nl, output.ToString());
+            Assert.Contains("Documents" + nl + "    Form: Review(Approval)" + nl, output);
+            Assert.Contains("InfoPath" + nl + "    Audit" + nl + "    Expense" + nl, output);
         }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Xml.Linq;
 using Xunit;
@@ -13,19 +12,7 @@ namespace Tests
         private static string Open(string formXml)
         {
             File.WriteAllText("form.xml", formXml);
-            TextWriter console = Console.Out;
-            StringWriter output = new StringWriter();
-            Console.SetOut(output);
-            try
-            {
-                typeof(Microsoft.Office.InfoPath.XmlFormHostItem).Assembly.EntryPoint.Invoke(null,
-                    new object[] { new[] { typeof(Audit_trial1.FormCode).Assembly.Location, "form.xml" } });
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-            return output.ToString();
+            return RunMain(typeof(Microsoft.Office.InfoPath.XmlFormHostItem).Assembly, typeof(Audit_trial1.FormCode).Assembly.Location, "form.xml");
         }
 
         [Fact]

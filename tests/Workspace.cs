@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using Xunit;
 using ZenvaNex.InfoPathFormsLib;
 
@@ -65,6 +66,26 @@ namespace Tests
         protected static void LayScripts()
         {
             Run("cp", "-r " + Stubs + "/ExecWSPBuilder.bat " + Stubs + "/InstallWSP.bat " + Stubs + "/WSPBuilderLib .");
+        }
+
+        /// <summary>
+        /// Runs a program's Main with the arguments, with no input, and returns what it wrote.
+        /// </summary>
+        protected static string RunMain(Assembly program, params string[] arguments)
+        {
+            TextWriter console = Console.Out;
+            StringWriter output = new StringWriter();
+            Console.SetOut(output);
+            Console.SetIn(new StringReader(""));
+            try
+            {
+                program.EntryPoint.Invoke(null, new object[] { arguments });
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return output.ToString();
         }
 
         protected static string Run(string fileName, string arguments)
