@@ -33,6 +33,9 @@ namespace Tests
         [Fact]
         public void AddingAnAssociationReplacesTheOneOfTheSameName()
         {
+            Assert.StartsWith("Form - ", Assert.Throws<Exception>(() => manager.AddWorkflowAssociation(Group("Documents"), "Missing", "Tasks", "History", "Review")).Message);
+            Assert.Equal(new[] { "Review(Approval)" }, Group("Documents")[0].WorkflowNames);
+
             manager.AddWorkflowAssociation(Group("Documents").Concat(Group("InfoPath")).ToList(), "Feedback", "Tasks", "History", "Review");
 
             Assert.Equal(new[] { "Review(Feedback)" }, Group("Documents")[0].WorkflowNames);
@@ -52,11 +55,30 @@ namespace Tests
         [Fact]
         public void QuickTestConsoleWritesEachGroupWithItsContentTypes()
         {
-            string output = RunMain(Assembly.Load("QuickTestConsole"), SiteUrl);
+            string output = RunMain(Assembly.Load("QuickTestConsole"), "", SiteUrl);
+            string asked = RunMain(Assembly.Load("QuickTestConsole"), SiteUrl + Environment.NewLine);
 
             string nl = Environment.NewLine;
             Assert.Contains("Documents" + nl + "    Form: Review(Approval)" + nl, output);
             Assert.Contains("InfoPath" + nl + "    Audit" + nl + "    Expense" + nl, output);
+            Assert.Equal("Site URL: " + output, asked);
+        }
+
+        [Fact]
+        public void TheOlderManagerReportsWhatItCouldNotChange()
+        {
+            BrileVel.InfoPathFormsLib.FormsContentTypeManager older = new BrileVel.InfoPathFormsLib.FormsContentTypeManager { SiteURL = SiteUrl };
+            FormContentType gone = new FormContentType { Name = "Gone" };
+            List<FormContentType> goneAndAudit = new List<FormContentType> { gone, Group("InfoPath")[0] };
+
+            Assert.Null(older.GetContentTypeByName("Gone"));
+            Assert.StartsWith("Gone - ", Assert.Throws<Exception>(() => older.AddWorkflowAssociation(goneAndAudit, "Approval", "Tasks", "History", "Review")).Message);
+            Assert.Equal(new[] { "Review(Approval)" }, Group("InfoPath")[0].WorkflowNames);
+            Assert.Throws<Exception>(() => older.RemoveWorkflowAssociation(goneAndAudit, "Review"));
+            Assert.Null(Group("InfoPath")[0].WorkflowNames);
+            Assert.Throws<Exception>(() => older.AddWorkflowAssociation(Group("Documents")[0], "Missing", "Tasks", "History", "Review"));
+            Assert.Equal(new[] { "Review(Approval)" }, Group("Documents")[0].WorkflowNames);
+            Assert.Throws<Exception>(() => older.RemoveWorkflowAssociation(gone, "Review"));
         }
     }
 }

@@ -12,7 +12,7 @@ namespace Tests
         private static string Open(string formXml)
         {
             File.WriteAllText("form.xml", formXml);
-            return RunMain(typeof(Microsoft.Office.InfoPath.XmlFormHostItem).Assembly, typeof(Audit_trial1.FormCode).Assembly.Location, "form.xml");
+            return RunMain(typeof(Microsoft.Office.InfoPath.XmlFormHostItem).Assembly, "", typeof(Audit_trial1.FormCode).Assembly.Location, "form.xml");
         }
 
         [Fact]

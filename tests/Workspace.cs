@@ -69,14 +69,14 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs a program's Main with the arguments, with no input, and returns what it wrote.
+        /// Runs a program's Main with the input and the arguments, and returns what it wrote.
         /// </summary>
-        protected static string RunMain(Assembly program, params string[] arguments)
+        protected static string RunMain(Assembly program, string input, params string[] arguments)
         {
             TextWriter console = Console.Out;
             StringWriter output = new StringWriter();
             Console.SetOut(output);
-            Console.SetIn(new StringReader(""));
+            Console.SetIn(new StringReader(input));
             try
             {
                 program.EntryPoint.Invoke(null, new object[] { arguments });

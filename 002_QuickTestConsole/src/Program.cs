@@ -9,7 +9,14 @@ namespace QuickTestConsole
         static void Main(string[] args)
         {
             FormsContentTypeManager formContentTypeManager = new FormsContentTypeManager();
-            formContentTypeManager.SiteURL = args.Length > 0 ? args[0] : null;
+            // The site comes from the first argument, else it is asked for.
+            if (args.Length > 0)
+                formContentTypeManager.SiteURL = args[0];
+            else
+            {
+                System.Console.Write("Site URL: ");
+                formContentTypeManager.SiteURL = System.Console.ReadLine();
+            }
             Hashtable ctHashtable = formContentTypeManager.GetFormContentTypesList();
             foreach (DictionaryEntry group in ctHashtable)
             {

@@ -16,8 +16,8 @@ namespace BrileVel.InfoPathFormsLib
     {
         
         /// <summary>
-        /// Groups content types by Group name. It is never cleared, so calling
-        /// GetFormContentTypesList twice adds every content type again.
+        /// Groups content types by Group name. GetFormContentTypesList starts it anew on each call,
+        /// so calling it twice lists every content type once.
         /// </summary>
         private Hashtable ctHashtable = new Hashtable();
         
@@ -31,6 +31,7 @@ namespace BrileVel.InfoPathFormsLib
 
         public Hashtable GetFormContentTypesList()
         {
+            ctHashtable = new Hashtable();
             List<FormContentType> fCTList = null;
             FormContentType fCT = new FormContentType();
             using (SPSite site = new SPSite(siteURL))
@@ -74,8 +75,7 @@ namespace BrileVel.InfoPathFormsLib
         }
 
         /// <summary>
-        /// The indexer is used without a null check, so an unknown name throws
-        /// NullReferenceException here.
+        /// An unknown name gives null.
         /// </summary>
         public FormContentType GetContentTypeByName(string name)
         {
@@ -85,6 +85,8 @@ namespace BrileVel.InfoPathFormsLib
                 using (SPWeb web = site.OpenWeb())
                 {
                     SPContentType ct = web.ContentTypes[name];
+                    if (ct == null)
+                        return null;
                     fCT = new FormContentType();
                     fCT.Name = ct.Name;
                     fCT.ContentTypeID = ct.Id.ToString();
@@ -118,9 +120,9 @@ namespace BrileVel.InfoPathFormsLib
         }
 
         /// <summary>
-        /// Replaces an association named wfName: any existing one is removed first, then a new one
-        /// that auto-starts on item creation is added. All errors are swallowed, so an unknown
-        /// content type or template fails silently.
+        /// Replaces an association named wfName: a new one that auto-starts on item creation is
+        /// made, any existing one is removed, then the new one is added. Any error, such as an
+        /// unknown content type or template, is thrown on with the content type's name.
         /// </summary>
         public void AddWorkflowAssociation(FormContentType fCT, string wfTemplateName, string tasksListName, string historyListName, string wfName)
         {
@@ -132,6 +134,11 @@ namespace BrileVel.InfoPathFormsLib
                     try
                     {
                         SPContentType ct = web.ContentTypes[fCT.Name];
+                        SPWorkflowTemplateCollection workflowTemplateCollection = site.WorkflowManager.GetWorkflowTemplatesByCategory(web, null);
+
+                        SPWorkflowTemplate workflowTemplate = workflowTemplateCollection.GetTemplateByName(wfTemplateName, System.Globalization.CultureInfo.CurrentCulture);
+                        SPWorkflowAssociation association = SPWorkflowAssociation.CreateSiteContentTypeAssociation(workflowTemplate, wfName, tasksListName, historyListName);
+                        association.AutoStartCreate = true;
                         
                         if (ct.WorkflowAssociations.Count > 0)
                         {
@@ -147,17 +154,11 @@ namespace BrileVel.InfoPathFormsLib
                                 }
                             }
                         }
-
-                        SPWorkflowTemplateCollection workflowTemplateCollection = site.WorkflowManager.GetWorkflowTemplatesByCategory(web, null);
-
-                        SPWorkflowTemplate workflowTemplate = workflowTemplateCollection.GetTemplateByName(wfTemplateName, System.Globalization.CultureInfo.CurrentCulture);
-                        SPWorkflowAssociation association = SPWorkflowAssociation.CreateSiteContentTypeAssociation(workflowTemplate, wfName, tasksListName, historyListName);
-                        association.AutoStartCreate = true;
                         ct.AddWorkflowAssociation(association);
                     }
-                    catch (Exception)
+                    catch (Exception e)
                     {
-                      
+                        throw new Exception(fCT.Name + " - " + e.Message, e);
                     }
                 }
             }
@@ -165,7 +166,7 @@ namespace BrileVel.InfoPathFormsLib
 
         /// <summary>
         /// Same as the single form but per content type; one failure skips only that content type
-        /// and the rest continue.
+        /// and the rest continue. The failures are thrown together after the loop.
         /// </summary>
         public void AddWorkflowAssociation(List<FormContentType> fCTList, string wfTemplateName, string tasksListName, string historyListName, string wfName)
         {
@@ -174,6 +175,7 @@ namespace BrileVel.InfoPathFormsLib
             {
                 using (SPWeb web = site.OpenWeb())
                 {
+                    List<string> failedList = new List<string>();
                     foreach (FormContentType fCT in fCTList)
                     {
 
@@ -181,6 +183,11 @@ namespace BrileVel.InfoPathFormsLib
                         {
                             
                             SPContentType ct = web.ContentTypes[fCT.Name];
+                            SPWorkflowTemplateCollection workflowTemplateCollection = site.WorkflowManager.GetWorkflowTemplatesByCategory(web, null);
+
+                            SPWorkflowTemplate workflowTemplate = workflowTemplateCollection.GetTemplateByName(wfTemplateName, System.Globalization.CultureInfo.CurrentCulture);
+                            SPWorkflowAssociation association = SPWorkflowAssociation.CreateSiteContentTypeAssociation(workflowTemplate, wfName, tasksListName, historyListName);
+                            association.AutoStartCreate = true;
                             
                             if (ct.WorkflowAssociations.Count > 0)
                             {
@@ -193,26 +200,22 @@ namespace BrileVel.InfoPathFormsLib
                                     }
                                 }
                             }
-
-                            SPWorkflowTemplateCollection workflowTemplateCollection = site.WorkflowManager.GetWorkflowTemplatesByCategory(web, null);
-
-                            SPWorkflowTemplate workflowTemplate = workflowTemplateCollection.GetTemplateByName(wfTemplateName, System.Globalization.CultureInfo.CurrentCulture);
-                            SPWorkflowAssociation association = SPWorkflowAssociation.CreateSiteContentTypeAssociation(workflowTemplate, wfName, tasksListName, historyListName);
-                            association.AutoStartCreate = true;
                             ct.AddWorkflowAssociation(association);
                         }
-                        catch (Exception)
+                        catch (Exception e)
                         {
-                           
+                            failedList.Add(fCT.Name + " - " + e.Message);
                         }
                     }
+                    if (failedList.Count > 0)
+                        throw new Exception(string.Join(Environment.NewLine, failedList.ToArray()));
                 }
             }
         }
 
         /// <summary>
-        /// The try wraps the whole loop, so the first failing content type stops removal for all
-        /// that follow.
+        /// Each content type is tried separately, so one failure skips only that content type; the
+        /// failures are thrown together after the loop.
         /// </summary>
         public void RemoveWorkflowAssociation(List<FormContentType> fCTList, string wfName)
         {
@@ -221,9 +224,10 @@ namespace BrileVel.InfoPathFormsLib
             {
                 using (SPWeb web = site.OpenWeb())
                 {
-                    try
+                    List<string> failedList = new List<string>();
+                    foreach (FormContentType fCT in fCTList)
                     {
-                        foreach (FormContentType fCT in fCTList)
+                        try
                         {
                             SPContentType ct = web.ContentTypes[fCT.Name];
                             if (ct.WorkflowAssociations.Count > 0)
@@ -238,17 +242,19 @@ namespace BrileVel.InfoPathFormsLib
                                 }
                             }
                         }
+                        catch (Exception e)
+                        {
+                            failedList.Add(fCT.Name + " - " + e.Message);
+                        }
                     }
-                    catch (Exception)
-                    {
-                       
-                    }
+                    if (failedList.Count > 0)
+                        throw new Exception(string.Join(Environment.NewLine, failedList.ToArray()));
                 }
             }
         }
         /// <summary>
-        /// Removes only the first association whose name matches wfName exactly, and silently does
-        /// nothing on any error.
+        /// Removes only the first association whose name matches wfName exactly; any error is
+        /// thrown on with the content type's name.
         /// </summary>
         public void RemoveWorkflowAssociation(FormContentType fCT, string wfName)
         {
@@ -272,9 +278,9 @@ namespace BrileVel.InfoPathFormsLib
                             }
                         }
                     }
-                    catch (Exception)
+                    catch (Exception e)
                     {
-                   
+                        throw new Exception(fCT.Name + " - " + e.Message, e);
                     }
                 }
             }

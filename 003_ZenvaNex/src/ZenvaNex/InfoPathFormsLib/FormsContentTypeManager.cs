@@ -87,8 +87,10 @@ namespace ZenvaNex.InfoPathFormsLib
             {
                 using (SPWeb web = site.OpenWeb())
                 {
-                    // Lookup by name. WorkflowNames is not filled here.
+                    // Lookup by name. WorkflowNames is not filled here, and an unknown name gives null.
                     SPContentType ct = web.ContentTypes[name];
+                    if (ct == null)
+                        return null;
                     curFormContentType = new FormContentType();
                     curFormContentType.Name = ct.Name;
                     curFormContentType.ContentTypeID = ct.Id.ToString();
@@ -131,7 +133,7 @@ namespace ZenvaNex.InfoPathFormsLib
         /// <summary>
         /// Replaces any existing association called wfName with a new one that starts automatically
         /// when an item is created. Every exception, including a missing content type or template,
-        /// is silently ignored.
+        /// is thrown on with the content type's name.
         /// </summary>
         public void AddWorkflowAssociation(FormContentType fCT, string wfTemplateName, string tasksListName, string historyListName, string wfName)
         {
@@ -142,6 +144,16 @@ namespace ZenvaNex.InfoPathFormsLib
                     try
                     {
                         SPContentType contentType = web.ContentTypes[fCT.Name];
+
+                        SPWorkflowManager mngr = siteColl.WorkflowManager; 
+                        SPWorkflowTemplateCollection workflowSlotlist = mngr.GetWorkflowTemplatesByCategory(web, null);
+
+                        // The template name is matched in the current culture. The new association
+                        // is made before the old one is removed, so an unknown template keeps it.
+                        SPWorkflowTemplate WfTpl = workflowSlotlist.GetTemplateByName(wfTemplateName, System.Globalization.CultureInfo.CurrentCulture);
+
+                        SPWorkflowAssociation wfAssociation = SPWorkflowAssociation.CreateSiteContentTypeAssociation(WfTpl, wfName, tasksListName, historyListName);
+                        wfAssociation.AutoStartCreate = true;
 
                         // At most one association with a matching name is removed, and the loop
                         // breaks right away rather than keep enumerating the collection it just
@@ -158,25 +170,17 @@ namespace ZenvaNex.InfoPathFormsLib
                             }
                         }
 
-                        SPWorkflowManager mngr = siteColl.WorkflowManager; 
-                        SPWorkflowTemplateCollection workflowSlotlist = mngr.GetWorkflowTemplatesByCategory(web, null);
-
-                        // The template name is matched in the current culture.
-                        SPWorkflowTemplate WfTpl = workflowSlotlist.GetTemplateByName(wfTemplateName, System.Globalization.CultureInfo.CurrentCulture);
-
-                        SPWorkflowAssociation wfAssociation = SPWorkflowAssociation.CreateSiteContentTypeAssociation(WfTpl, wfName, tasksListName, historyListName);
-                        wfAssociation.AutoStartCreate = true;
                         contentType.AddWorkflowAssociation(wfAssociation);
                     }
                     catch (Exception ex)
-                    { }
+                    { throw new Exception(fCT.Name + " - " + ex.Message, ex); }
                 }
             }
         }
 
         /// <summary>
         /// List form of the method above. Each content type is tried separately, so one failure
-        /// skips only that item.
+        /// skips only that item; the failures are thrown together after the loop.
         /// </summary>
         public void AddWorkflowAssociation(List<FormContentType> fCTList, string wfTemplateName, string tasksListName, string historyListName, string wfName)
         { 
@@ -185,11 +189,19 @@ namespace ZenvaNex.InfoPathFormsLib
                 using (SPWeb web = siteColl.OpenWeb())
                 { 
                     SPContentType contentType; 
+                    List<string> failedList = new List<string>();
                     foreach (FormContentType fCT in fCTList)
                     {
                         try
                         { 
                             contentType = web.ContentTypes[fCT.Name]; 
+                            SPWorkflowManager mngr = siteColl.WorkflowManager; 
+                            SPWorkflowTemplateCollection workflowSlotlist = mngr.GetWorkflowTemplatesByCategory(web, null);
+
+                            SPWorkflowTemplate WfTpl = workflowSlotlist.GetTemplateByName(wfTemplateName, System.Globalization.CultureInfo.CurrentCulture);
+
+                            SPWorkflowAssociation wfAssociation = SPWorkflowAssociation.CreateSiteContentTypeAssociation(WfTpl, wfName, tasksListName, historyListName);
+                            wfAssociation.AutoStartCreate = true;
                             if (contentType.WorkflowAssociations.Count > 0)
                             {
                                 foreach (SPWorkflowAssociation wfa in contentType.WorkflowAssociations)
@@ -202,25 +214,20 @@ namespace ZenvaNex.InfoPathFormsLib
                                 }
                             }
 
-                            SPWorkflowManager mngr = siteColl.WorkflowManager; 
-                            SPWorkflowTemplateCollection workflowSlotlist = mngr.GetWorkflowTemplatesByCategory(web, null);
-
-                            SPWorkflowTemplate WfTpl = workflowSlotlist.GetTemplateByName(wfTemplateName, System.Globalization.CultureInfo.CurrentCulture);
-
-                            SPWorkflowAssociation wfAssociation = SPWorkflowAssociation.CreateSiteContentTypeAssociation(WfTpl, wfName, tasksListName, historyListName);
-                            wfAssociation.AutoStartCreate = true;
                             contentType.AddWorkflowAssociation(wfAssociation);
                         }
                         catch (Exception ex)
-                        { }
+                        { failedList.Add(fCT.Name + " - " + ex.Message); }
                     }//end of for each
+                    if (failedList.Count > 0)
+                        throw new Exception(string.Join(Environment.NewLine, failedList.ToArray()));
                 }
             }
         }
 
         /// <summary>
-        /// Unlike the add overload, a single try wraps the whole loop, so the first failure
-        /// silently stops processing of the remaining content types.
+        /// As in the add overload, each content type is tried separately, so one failure skips
+        /// only that item; the failures are thrown together after the loop.
         /// </summary>
         public void RemoveWorkflowAssociation(List<FormContentType> fCTList, string wfName)
         {
@@ -228,10 +235,11 @@ namespace ZenvaNex.InfoPathFormsLib
             {
                 using (SPWeb web = siteColl.OpenWeb())
                 {
-                    try
+                    SPContentType contentType;
+                    List<string> failedList = new List<string>();
+                    foreach (FormContentType fCT in fCTList)
                     {
-                        SPContentType contentType;
-                        foreach (FormContentType fCT in fCTList)
+                        try
                         {
                             contentType = web.ContentTypes[fCT.Name]; 
                             if (contentType.WorkflowAssociations.Count > 0)
@@ -246,9 +254,11 @@ namespace ZenvaNex.InfoPathFormsLib
                                 }
                             }
                         }
+                        catch (Exception ex)
+                        { failedList.Add(fCT.Name + " - " + ex.Message); }
                     }
-                    catch (Exception ex)
-                    { }
+                    if (failedList.Count > 0)
+                        throw new Exception(string.Join(Environment.NewLine, failedList.ToArray()));
                 }
             }
         }
@@ -275,7 +285,7 @@ namespace ZenvaNex.InfoPathFormsLib
                         }
                     }
                     catch (Exception ex)
-                    { }
+                    { throw new Exception(fCT.Name + " - " + ex.Message, ex); }
                 }
             }
         }
