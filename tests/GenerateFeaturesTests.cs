@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Xml.Linq;
 using Xunit;
 using ZenvaNex.InfoPathFormsLib;
 
@@ -11,6 +13,15 @@ namespace Tests
         private string FeatureFile(string title, string fileName)
         {
             return File.ReadAllText(Path.Combine(Folder, "Output/12/TEMPLATE/FEATURES", title, fileName));
+        }
+
+        /// <summary>
+        /// The same form for the older library, InfoPathFormsWSPLib.
+        /// </summary>
+        private static BrileVel.InfoPathFormsWSPLib.FormFeature OlderFeature(string formPath, bool hasCodeBehind)
+        {
+            FormFeature feature = Feature(formPath, hasCodeBehind, "");
+            return new BrileVel.InfoPathFormsWSPLib.FormFeature { FormPath = feature.FormPath, HasCodeBehind = hasCodeBehind, DllPath = "", Title = feature.Title, FeatureID = feature.FeatureID };
         }
 
         [Fact]
@@ -60,6 +71,35 @@ namespace Tests
 
             Assert.Contains("<ElementFile Location='LeaveCode.dll' />", FeatureFile("Leave", "feature.xml"));
             Assert.Equal("LeaveCode.dll", FeatureFile("Leave", "LeaveCode.dll"));
+        }
+
+        [Fact]
+        public void AnUpperCaseTemplateInTheCurrentFolderIsExtractedFromACopy()
+        {
+            string form = Cabinet("AUDIT.XSN", "manifest.xsf", "Audit.dll");
+
+            Assert.Equal("AUDIT.XSN - Found code behind - Successed" + Environment.NewLine, new FormsFeatureManager().ProcessForm(Feature(form, true, "")));
+            Assert.True(File.Exists(form));
+            Assert.Contains("Found code behind", new BrileVel.InfoPathFormsLib.FormsFeatureManager().ProcessForm(Feature(form, true, "")));
+            Assert.True(File.Exists(form));
+            Assert.Contains("Found code behind", new BrileVel.InfoPathFormsWSPLib.FormsFeatureManager().ProcessForm(OlderFeature(form, true)));
+            Assert.True(File.Exists(form));
+        }
+
+        [Fact]
+        public void AnApostropheAndAnAmpersandInTheNameGiveWellFormedXml()
+        {
+            string form = Cabinet("Manager's R&D.xsn", "manifest.xsf");
+
+            new FormsFeatureManager().ProcessForm(Feature(form, false, ""));
+            Assert.Equal("Manager's R&D.xsn", XDocument.Parse(FeatureFile("Manager's R&D", "elements.xml")).Descendants().Last().Attribute("Url").Value);
+            Assert.Equal("Manager's R&D", XDocument.Parse(FeatureFile("Manager's R&D", "feature.xml")).Root.Attribute("Title").Value);
+            new BrileVel.InfoPathFormsLib.FormsFeatureManager().ProcessForm(Feature(form, false, ""));
+            XDocument.Parse(FeatureFile("Manager's R&D", "elements.xml"));
+            Assert.Equal("Manager's R&D", XDocument.Parse(FeatureFile("Manager's R&D", "feature.xml")).Root.Attribute("Title").Value);
+            new BrileVel.InfoPathFormsWSPLib.FormsFeatureManager().ProcessForm(OlderFeature(form, false));
+            XDocument.Parse(FeatureFile("Manager's R&D", "elements.xml"));
+            Assert.Equal("Manager's R&D", XDocument.Parse(FeatureFile("Manager's R&D", "feature.xml")).Root.Attribute("Title").Value);
         }
 
         [Fact]

@@ -5,6 +5,7 @@ using Microsoft.SharePoint;
 using ZenvaNex.InfoPathFormsLib;
 using System.IO;
 using System.Diagnostics;
+using System.Security;
 
 namespace BrileVel.InfoPathFormsLib
 {
@@ -101,12 +102,12 @@ namespace BrileVel.InfoPathFormsLib
                     //get .dll file from unzip .xsn
                     if (String.IsNullOrEmpty(formFeature.DllPath))
                     {
-                        // Replace swaps every "xsn" in the name, not only the extension;
-                        // "xsnform.xsn" becomes "cabform.cab".
-                        zipFile = Environment.CurrentDirectory + @"\" + @f.Name.Replace(@"xsn", @"cab");
-                        // The copy happens only for ".xsn" paths; for any other extension the
-                        // extraction below reads a .cab that may not exist.
-                        if (formFeature.FormPath.EndsWith(@".xsn"))
+                        // Only the extension changes, in any case, so the copy never takes the
+                        // form's own name: "Form.XSN" becomes "Form.cab".
+                        zipFile = Environment.CurrentDirectory + @"\" + Path.ChangeExtension(f.Name, @"cab");
+                        // The copy happens only for ".xsn" paths, in any case; for any other
+                        // extension the extraction below reads a .cab that may not exist.
+                        if (formFeature.FormPath.EndsWith(@".xsn", StringComparison.OrdinalIgnoreCase))
                         {
                             File.Copy(formFeature.FormPath, zipFile, true);
                         }
@@ -204,6 +205,7 @@ namespace BrileVel.InfoPathFormsLib
             myProcess.Start();
 
             myProcess.WaitForExit();
+            myProcess.Close();
 
             di = new DirectoryInfo(Environment.CurrentDirectory + @"\Output");
             rgFiles = di.GetFiles();
@@ -218,7 +220,7 @@ namespace BrileVel.InfoPathFormsLib
         
         /// <summary>
         /// The file name is taken after the last backslash in FormPath; a path with only forward
-        /// slashes keeps its full text.
+        /// slashes keeps its full text. It is escaped, so a quote or an ampersand stays well-formed.
         /// </summary>
         private string GetElementsXML(FormFeature formInfo)
         {
@@ -228,7 +230,7 @@ namespace BrileVel.InfoPathFormsLib
             sb.Append("<?xml version='1.0' encoding='utf-8' ?> ")
                 .Append("<Elements xmlns='http://schemas.microsoft.com/sharepoint/'> ")
                 .Append("<Module Name='XSN' Url='FormServerTemplates' RootWebOnly='TRUE'> ")
-                .Append("<File Url='" + formInfo.FormPath.Substring((formInfo.FormPath.LastIndexOf(@"\") + 1)) + "' Name='" + formInfo.FormPath.Substring((formInfo.FormPath.LastIndexOf(@"\") + 1)) + "' Type='GhostableInLibrary'/> ")
+                .Append("<File Url='" + SecurityElement.Escape(formInfo.FormPath.Substring((formInfo.FormPath.LastIndexOf(@"\") + 1))) + "' Name='" + SecurityElement.Escape(formInfo.FormPath.Substring((formInfo.FormPath.LastIndexOf(@"\") + 1))) + "' Type='GhostableInLibrary'/> ")
                 .Append("</Module> ")
                 .Append("</Elements> ");
 
@@ -237,8 +239,8 @@ namespace BrileVel.InfoPathFormsLib
         }
 
         /// <summary>
-        /// The GUID's braces are stripped for the Id attribute. Title is inserted unescaped, so a
-        /// quote in it breaks the XML.
+        /// The GUID's braces are stripped for the Id attribute. Title and file names are escaped,
+        /// so a quote or an ampersand in them stays well-formed XML.
         /// </summary>
         private string GetFeatureXML(FormFeature formInfo)
         {
@@ -247,7 +249,7 @@ namespace BrileVel.InfoPathFormsLib
             sb.Append("<?xml version='1.0' encoding='utf-8' ?>")
                 .Append("<Feature xmlns='http://schemas.microsoft.com/sharepoint/' ")
                 .Append("Id='" + formInfo.FeatureID.ToString().Replace("{", "").Replace("}", "") + "' ")
-                .Append("Title='" + formInfo.Title + "' ")
+                .Append("Title='" + SecurityElement.Escape(formInfo.Title) + "' ")
                 .Append("Description='This feature deploys the browser enabled InfoPath Form.' ")
                 .Append("Version='12.0.0.0' ")
                 .Append("Scope='Site' ")
@@ -259,13 +261,13 @@ namespace BrileVel.InfoPathFormsLib
                 .Append("</ActivationDependencies> ")
                 .Append("<ElementManifests> ")
                 .Append("<ElementManifest Location='elements.xml'/> ")
-                .Append("<ElementFile Location='" + formInfo.FormPath.Substring((formInfo.FormPath.LastIndexOf(@"\") + 1)) + "'/> ");
+                .Append("<ElementFile Location='" + SecurityElement.Escape(formInfo.FormPath.Substring((formInfo.FormPath.LastIndexOf(@"\") + 1))) + "'/> ");
 
 
             // The assembly must be listed as an element file only when HasCodeBehind is still true
             // after ProcessForm.
             if (formInfo.HasCodeBehind)
-                sb.Append("<ElementFile Location='" + formInfo.DllPath.Substring((formInfo.DllPath.LastIndexOf(@"\") + 1)) + "' /> ");
+                sb.Append("<ElementFile Location='" + SecurityElement.Escape(formInfo.DllPath.Substring((formInfo.DllPath.LastIndexOf(@"\") + 1))) + "' /> ");
 
 
             sb.Append("</ElementManifests> ")

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.IO;
 using System.Diagnostics;
+using System.Security;
 
 namespace ZenvaNex.InfoPathFormsLib
 {
@@ -96,13 +97,13 @@ namespace ZenvaNex.InfoPathFormsLib
                     if (string.IsNullOrEmpty(formFeature.DllPath))
                     {
                         #region Find .dll File Name
-                        // Replace changes every "xsn" in the name, not only the extension. For
-                        // example, "myxsnform.xsn" becomes "mycabform.cab".
-                        cabFile = Environment.CurrentDirectory + @"\" + fi.Name.Replace("xsn", "cab");
-                        // The copy happens only for a ".xsn" path. Any other path leaves cabFile
-                        // pointing at a file that may not exist, so the extraction fails and the
-                        // catch rethrows.
-                        if (formFeature.FormPath.EndsWith(".xsn"))
+                        // Only the extension changes, in any case, so the copy never takes the
+                        // template's own name: "Form.XSN" becomes "Form.cab".
+                        cabFile = Environment.CurrentDirectory + @"\" + Path.ChangeExtension(fi.Name, "cab");
+                        // The copy happens only for a ".xsn" path, in any case. Any other path leaves
+                        // cabFile pointing at a file that may not exist, so the extraction fails and
+                        // the catch rethrows.
+                        if (formFeature.FormPath.EndsWith(".xsn", StringComparison.OrdinalIgnoreCase))
                             File.Copy(formFeature.FormPath, cabFile, true);
 
                         // This overwrites the static UnzipPath, which is shared by every caller.
@@ -195,7 +196,7 @@ namespace ZenvaNex.InfoPathFormsLib
 
         /// <summary>
         /// Site-scoped module that provisions the template into the FormServerTemplates library.
-        /// Values are concatenated without escaping, so a quote in the file name breaks the XML.
+        /// The file name is escaped, so a quote or an ampersand in it stays well-formed XML.
         /// </summary>
         private string GetElementsXML(FormFeature formInfo)
         { 
@@ -203,7 +204,7 @@ namespace ZenvaNex.InfoPathFormsLib
             strXml.Append("<?xml version='1.0' encoding='utf-8' ?> ")
                 .Append("<Elements xmlns='http://schemas.microsoft.com/sharepoint/'> ")
                 .Append("<Module Name='XSN' Url='FormServerTemplates' RootWebOnly='TRUE'> ")
-                .Append("<File Url='" + Path.GetFileName(formInfo.FormPath) + @"' Name='" + Path.GetFileName(formInfo.FormPath) + @"' Type='GhostableInLibrary'/> ")
+                .Append("<File Url='" + SecurityElement.Escape(Path.GetFileName(formInfo.FormPath)) + @"' Name='" + SecurityElement.Escape(Path.GetFileName(formInfo.FormPath)) + @"' Type='GhostableInLibrary'/> ")
                 .Append("</Module> ")
                 .Append("</Elements> ");
 
@@ -216,7 +217,7 @@ namespace ZenvaNex.InfoPathFormsLib
             strXml.Append(@"<?xml version='1.0' encoding='utf-8' ?>")
                 .Append(@"<Feature xmlns='http://schemas.microsoft.com/sharepoint/' ")
                 .Append(@"Id='" + formInfo.FeatureID.ToString().Replace("{", "").Replace("}", "") + "' ")
-                .Append(@"Title='" + formInfo.Title + "' ")
+                .Append(@"Title='" + SecurityElement.Escape(formInfo.Title) + "' ")
                 .Append(@"Description='This feature deploys the browser enabled InfoPath Form.' ")
                 .Append("Version='12.0.0.0' ")
                 .Append(@"Scope='Site' ")
@@ -228,12 +229,12 @@ namespace ZenvaNex.InfoPathFormsLib
                 .Append(@"</ActivationDependencies> ")
                 .Append(@"<ElementManifests> ")
                 .Append(@"<ElementManifest Location='elements.xml'/> ")
-                .Append(@"<ElementFile Location='" + Path.GetFileName(formInfo.FormPath) + @"'/> ");
+                .Append(@"<ElementFile Location='" + SecurityElement.Escape(Path.GetFileName(formInfo.FormPath)) + @"'/> ");
             // Lists the assembly only when it was actually copied, because ProcessForm clears
             // HasCodeBehind when no DLL was found.
             if (formInfo.HasCodeBehind)
             {
-                strXml.Append(@"<ElementFile Location='" + Path.GetFileName(formInfo.DllPath) + "' /> ");
+                strXml.Append(@"<ElementFile Location='" + SecurityElement.Escape(Path.GetFileName(formInfo.DllPath)) + "' /> ");
             }
             strXml.Append(@"</ElementManifests> ")
                 .Append(@"<Properties> ")
@@ -287,6 +288,7 @@ namespace ZenvaNex.InfoPathFormsLib
             // The method blocks until the batch finishes. Its exit code is not checked, so a
             // failed build is only visible by the missing .wsp file.
             p.WaitForExit();
+            p.Close();
 
             di = new DirectoryInfo(Environment.CurrentDirectory + @"\Output");
             fi = di.GetFiles();

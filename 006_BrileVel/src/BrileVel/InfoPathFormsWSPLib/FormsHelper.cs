@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.IO;
+using System.Security;
 using Microsoft.SharePoint;
 using CabLib;
 
@@ -200,14 +201,14 @@ namespace BrileVel.InfoPathFormsWSPLib
             if (String.IsNullOrEmpty(formFeature.DllPath))
             {
 
-              // Replace swaps every "xsn" in the name, not only the extension; for example
-              // "xsnform.xsn" becomes "cabform.cab".
-              tempCabbedFile = Environment.CurrentDirectory + @"\" + formFileinfo.Name.Replace("xsn", "cab");
+              // Only the extension changes, in any case, so the copy never takes the form's own
+              // name: "Form.XSN" becomes "Form.cab".
+              tempCabbedFile = Environment.CurrentDirectory + @"\" + Path.ChangeExtension(formFileinfo.Name, "cab");
 
 
-              // The copy is made only for ".xsn" paths; any other path leaves no archive at
-              // tempCabbedFile for the extractor to open.
-              if (formFeature.FormPath.EndsWith(".xsn"))
+              // The copy is made only for ".xsn" paths, in any case; any other path leaves no
+              // archive at tempCabbedFile for the extractor to open.
+              if (formFeature.FormPath.EndsWith(".xsn", StringComparison.OrdinalIgnoreCase))
               {
                 System.IO.File.Copy(formFeature.FormPath, tempCabbedFile, true);
               }
@@ -329,6 +330,7 @@ namespace BrileVel.InfoPathFormsWSPLib
         p.Start();
         // Blocks until the batch file exits; its exit code is not checked.
         p.WaitForExit();
+        p.Close();
 
 
         //Remove all contents from Output folder except the wsp file
@@ -363,7 +365,7 @@ namespace BrileVel.InfoPathFormsWSPLib
         sb.Append("<?xml version='1.0' encoding='utf-8' ?> ")
         .Append("<Elements xmlns='http://schemas.microsoft.com/sharepoint/'> ")
         .Append("<Module Name='XSN' Url='FormServerTemplates' RootWebOnly='TRUE'> ")
-        .Append("<File Url='" + formInfo.FormPath.Substring(formInfo.FormPath.LastIndexOf(@"\") + 1) + "' Name='" + formInfo.FormPath.Substring(formInfo.FormPath.LastIndexOf(@"\") + 1)+ "' Type='GhostableInLibrary'/> ")
+        .Append("<File Url='" + SecurityElement.Escape(formInfo.FormPath.Substring(formInfo.FormPath.LastIndexOf(@"\") + 1)) + "' Name='" + SecurityElement.Escape(formInfo.FormPath.Substring(formInfo.FormPath.LastIndexOf(@"\") + 1))+ "' Type='GhostableInLibrary'/> ")
         .Append("</Module> ")
         .Append("</Elements> ");
         return sb.ToString();
@@ -380,7 +382,7 @@ namespace BrileVel.InfoPathFormsWSPLib
            sb.Append("<?xml version='1.0' encoding='utf-8' ?>")
         .Append("<Feature xmlns='http://schemas.microsoft.com/sharepoint/' ")
         .Append("Id='" + formInfo.FeatureID.ToString().Replace("{","").Replace("}","") + "' ")
-        .Append("Title='" + formInfo.Title + "' ")
+        .Append("Title='" + SecurityElement.Escape(formInfo.Title) + "' ")
         .Append("Description='This feature deploys the browser enabled InfoPath Form.' ")
         .Append("Version='12.0.0.0' ")
         .Append("Scope='Site' ")
@@ -392,13 +394,13 @@ namespace BrileVel.InfoPathFormsWSPLib
         .Append("</ActivationDependencies> ")
         .Append("<ElementManifests> ")
         .Append("<ElementManifest Location='elements.xml'/> ")
-        .Append("<ElementFile Location='" + formInfo.FormPath.Substring(formInfo.FormPath.LastIndexOf(@"\") + 1) + "'/> ");
+        .Append("<ElementFile Location='" + SecurityElement.Escape(formInfo.FormPath.Substring(formInfo.FormPath.LastIndexOf(@"\") + 1)) + "'/> ");
            
            // The library is listed only when HasCodeBehind is still true after ProcessForm, which
            // leaves DllPath non-empty in that case.
            if (formInfo.HasCodeBehind)
            {
-               sb.Append("<ElementFile Location='" + formInfo.DllPath.Substring(formInfo.DllPath.LastIndexOf(@"\") + 1) + "' /> ");
+               sb.Append("<ElementFile Location='" + SecurityElement.Escape(formInfo.DllPath.Substring(formInfo.DllPath.LastIndexOf(@"\") + 1)) + "' /> ");
            }
                
            
