@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using BrileVel.InfoPathFormsWSPCreator;
 using Xunit;
 using ZenvaNex.InfoPathFormsLib;
@@ -66,15 +67,45 @@ namespace Tests
         }
 
         [Fact]
-        public void ActivationAddsEveryGeneratedFeatureToTheSite()
+        public void TheDllPathOpensAgainWhenTheSingleDllOptionIsChosenAgain()
+        {
+            Form1 form = new Form1();
+            RadioButton singleDll = Control<RadioButton>(form, "rdbOption1");
+            singleDll.Checked = true;
+            Control<RadioButton>(form, "rdbOption3").Checked = true;
+            Assert.False(Control<GroupBox>(form, "grpOptions").Enabled);
+
+            singleDll.Checked = true;
+
+            Assert.True(Control<TextBox>(form, "txtDLLPath").Enabled);
+            Assert.True(Control<Button>(form, "btnSelectDLL").Enabled);
+        }
+
+        [Fact]
+        public void ActivationAddsTheFeaturesOfTheLastGenerateToTheSite()
         {
             Form1 form = Generate(Cabinet("Audit.xsn", "manifest.xsf"), Cabinet("Expense.xsn", "manifest.xsf"));
+            Call(form, "btnGenFeatures_Click", null, EventArgs.Empty);
             form.GetType().GetField("activationSiteUrl", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, SiteUrl);
 
             Call(form, "StartActivationProcess");
 
-            string farm = File.ReadAllText("farm.xml");
-            Assert.All(Control<List<FormFeature>>(form, "formFeatureList"), feature => Assert.Contains("<Feature Id=\"" + feature.FeatureID + "\" />", farm));
+            XElement site = XDocument.Load("farm.xml").Root.Element("Site");
+            Assert.Equal(new[] { "Audit", "Expense" }.Select(title => XDocument.Load("Output/12/TEMPLATE/FEATURES/" + title + "/feature.xml").Root.Attribute("Id").Value),
+                site.Elements("Feature").Select(feature => feature.Attribute("Id").Value));
+        }
+
+        [Fact]
+        public void TheOlderWindowKeepsOnlyTheFeaturesOfTheLastGenerate()
+        {
+            BrileVel.InfoPathFormsWSPCreator.Form1 older = new BrileVel.InfoPathFormsWSPCreator.Form1();
+            Call(older, "LoadMasterListOfForms", new object[] { new[] { Cabinet("Audit.xsn", "manifest.xsf") } });
+            Control<RadioButton>(older, "rdbOption2").Checked = true;
+
+            Call(older, "btnGenFeatures_Click", null, EventArgs.Empty);
+            Call(older, "btnGenFeatures_Click", null, EventArgs.Empty);
+
+            Assert.Single(Control<List<FormFeature>>(older, "formFeatureList"));
         }
 
         [Fact]

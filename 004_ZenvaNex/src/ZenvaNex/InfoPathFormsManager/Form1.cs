@@ -93,7 +93,11 @@ namespace ZenvaNex.InfoPathFormsManager
 
         private void rdbOption1_CheckedChanged(object sender, EventArgs e)
         {
-            grpOptions.Enabled = true;
+            // CheckedChanged fires on unchecking too: the Options group is open only while this
+            // option is checked, and the DLL path that "None has code behind" closed opens again.
+            grpOptions.Enabled = rdbOption1.Checked;
+            txtDLLPath.Enabled = true;
+            btnSelectDLL.Enabled = true;
         }
 
         private void rdbOption2_CheckedChanged(object sender, EventArgs e)
@@ -161,7 +165,8 @@ namespace ZenvaNex.InfoPathFormsManager
                 return;
             }
 
-            //Create list of feature object
+            //Create list of feature object; the features of an earlier run are dropped
+            formFeatureList.Clear();
             FormFeature feature = null;
             bool hasSingleDLL = rdbOption1.Checked;
             // The first two options mean code behind. The third option means none.
@@ -179,7 +184,7 @@ namespace ZenvaNex.InfoPathFormsManager
                 // gives "Leave".
                 feature.Title = feature.Title.Substring(0, feature.Title.IndexOf("."));
                 // A new ID is made on every run, and activation later looks features up by these
-                // IDs. So only features generated in this session can be activated from here.
+                // IDs. So only the features of the last run can be activated from here.
                 feature.FeatureID = Guid.NewGuid();
 
                 formFeatureList.Add(feature);
@@ -256,6 +261,7 @@ namespace ZenvaNex.InfoPathFormsManager
             // block on a full output pipe while this thread waits for it to exit.
             txtInformation.Text = installProcess.StandardOutput.ReadToEnd();
             installProcess.WaitForExit();
+            installProcess.Close();
         }
 
         private void btnActivateFeature_Click(object sender, EventArgs e)

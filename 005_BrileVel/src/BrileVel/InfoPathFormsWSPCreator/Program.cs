@@ -488,11 +488,11 @@ namespace BrileVel.InfoPathFormsWSPCreator
 
         /// <summary>
         /// CheckedChanged fires on unchecking as well as checking, so this also runs when another
-        /// option takes the check.
+        /// option takes the check, and then closes the Options group.
         /// </summary>
         private void rdbOption1_CheckedChanged(object sender, EventArgs e)
         {
-            grpOptions.Enabled = true;
+            grpOptions.Enabled = rdbOption1.Checked;
         }
 
         private void rdbOption2_CheckedChanged(object sender, EventArgs e)
@@ -572,6 +572,8 @@ namespace BrileVel.InfoPathFormsWSPCreator
             }
             
             FormFeature feature = null;
+            // The features of an earlier run are dropped.
+            formFeatureList.Clear();
             
             // With "Let this tool find it", DllPath stays empty while HasCodeBehind is true; "None
             // has code behind" makes both false.
@@ -589,8 +591,8 @@ namespace BrileVel.InfoPathFormsWSPCreator
                 // Cost Averaging" and "a.b.xsn" gives "a". A name with no dot makes IndexOf return
                 // -1, and Substring then throws.
                 feature.Title = feature.Title.Substring(0, feature.Title.IndexOf("."));
-                // Every run gives each form a new GUID; Activate later passes exactly these IDs to
-                // site.Features.Add.
+                // Every run gives each form a new GUID; Activate later passes exactly these IDs, of
+                // the last run, to site.Features.Add.
                 feature.FeatureID = Guid.NewGuid();
                 formFeatureList.Add(feature);
             }
@@ -673,6 +675,7 @@ namespace BrileVel.InfoPathFormsWSPCreator
             txtInformation.Text = procInstallWSP.StandardOutput.ReadToEnd();
 
             procInstallWSP.WaitForExit();
+            procInstallWSP.Close();
         }
 
         private void btnActivateFeature_Click(object sender, EventArgs e)
@@ -714,6 +717,7 @@ namespace BrileVel.InfoPathFormsWSPCreator
             {
                 MessageBox.Show(ex.Message);
             }
+            siteCollectionForm.Dispose();
         }
 
         private void btnFormWorkflowPopup_Click(object sender, EventArgs e)
