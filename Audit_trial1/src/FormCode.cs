@@ -20,11 +20,11 @@ namespace Audit_trial1
 				XPathNavigator xpath_n = this.MainDataSource.CreateNavigator();
 
 
-				XPathNavigator NI = (XPathNavigator)xpath_n.CreateNavigator().SelectSingleNode("/my:myFields/my:field2", this.NamespaceManager);
+				XPathNavigator field2 = xpath_n.CreateNavigator().SelectSingleNode("/my:myFields/my:field2", this.NamespaceManager);
 
                 // If field2 is absent, SelectSingleNode returns null and this call throws, which
                 // the empty catch swallows, so the form opens unchanged.
-                NI.SetValue("TEST_TEST");
+                field2.SetValue("TEST_TEST");
 			}
 			catch (Exception ef) {
             }

@@ -69,11 +69,9 @@ namespace BrileVel.InfoPathFormsLib
         /// </summary>
         public string ProcessForm(FormFeature formFeature)
         {
-            DirectoryInfo dir = null;
-
             FileInfo f = null;
 
-            FileInfo cab = null;
+            FileInfo dllFile = null;
 
             string zipFile = null;
 
@@ -91,10 +89,8 @@ namespace BrileVel.InfoPathFormsLib
 
                 if (!Directory.Exists(formFeaturePath))
                 {
-                    dir = Directory.CreateDirectory(formFeaturePath);
+                    Directory.CreateDirectory(formFeaturePath);
                 }
-                else
-                    dir = new DirectoryInfo(formFeaturePath);
 
                 File.Copy(formFeature.FormPath, formFeaturePath + @"\" + f.Name, true);
                 if (formFeature.HasCodeBehind)
@@ -120,8 +116,8 @@ namespace BrileVel.InfoPathFormsLib
                         if (fList.Length > 0)
                         {
                             // Only the last .dll found is kept when the template holds several.
-                            foreach (string i in fList)
-                                formFeature.DllPath = i;
+                            foreach (string file in fList)
+                                formFeature.DllPath = file;
                         }
                         
                     }
@@ -131,8 +127,8 @@ namespace BrileVel.InfoPathFormsLib
                         formFeature.HasCodeBehind = false;
                     else
                     {
-                        cab = new FileInfo(formFeature.DllPath);
-                        File.Copy(formFeature.DllPath, formFeaturePath + @"\" + cab.Name, true);
+                        dllFile = new FileInfo(formFeature.DllPath);
+                        File.Copy(formFeature.DllPath, formFeaturePath + @"\" + dllFile.Name, true);
                     }
                    
                 }

@@ -115,9 +115,9 @@ namespace ZenvaNex.InfoPathFormsLib
                     SPWorkflowManager mngr = siteColl.WorkflowManager; 
                     // Passing null as the category returns templates of every category available
                     // to the web.
-                    SPWorkflowTemplateCollection workflowSlotlist = mngr.GetWorkflowTemplatesByCategory(web, null);
+                    SPWorkflowTemplateCollection workflowTemplateCollection = mngr.GetWorkflowTemplatesByCategory(web, null);
 
-                    foreach (SPWorkflowTemplate wfTemplate in workflowSlotlist)
+                    foreach (SPWorkflowTemplate wfTemplate in workflowTemplateCollection)
                     {
                         wfItem = new WorkflowItem();
                         wfItem.Name = wfTemplate.Name;
@@ -146,11 +146,11 @@ namespace ZenvaNex.InfoPathFormsLib
                         SPContentType contentType = web.ContentTypes[fCT.Name];
 
                         SPWorkflowManager mngr = siteColl.WorkflowManager; 
-                        SPWorkflowTemplateCollection workflowSlotlist = mngr.GetWorkflowTemplatesByCategory(web, null);
+                        SPWorkflowTemplateCollection workflowTemplateCollection = mngr.GetWorkflowTemplatesByCategory(web, null);
 
                         // The template name is matched in the current culture. The new association
                         // is made before the old one is removed, so an unknown template keeps it.
-                        SPWorkflowTemplate WfTpl = workflowSlotlist.GetTemplateByName(wfTemplateName, System.Globalization.CultureInfo.CurrentCulture);
+                        SPWorkflowTemplate WfTpl = workflowTemplateCollection.GetTemplateByName(wfTemplateName, System.Globalization.CultureInfo.CurrentCulture);
 
                         SPWorkflowAssociation wfAssociation = SPWorkflowAssociation.CreateSiteContentTypeAssociation(WfTpl, wfName, tasksListName, historyListName);
                         wfAssociation.AutoStartCreate = true;
@@ -196,9 +196,9 @@ namespace ZenvaNex.InfoPathFormsLib
                         { 
                             contentType = web.ContentTypes[fCT.Name]; 
                             SPWorkflowManager mngr = siteColl.WorkflowManager; 
-                            SPWorkflowTemplateCollection workflowSlotlist = mngr.GetWorkflowTemplatesByCategory(web, null);
+                            SPWorkflowTemplateCollection workflowTemplateCollection = mngr.GetWorkflowTemplatesByCategory(web, null);
 
-                            SPWorkflowTemplate WfTpl = workflowSlotlist.GetTemplateByName(wfTemplateName, System.Globalization.CultureInfo.CurrentCulture);
+                            SPWorkflowTemplate WfTpl = workflowTemplateCollection.GetTemplateByName(wfTemplateName, System.Globalization.CultureInfo.CurrentCulture);
 
                             SPWorkflowAssociation wfAssociation = SPWorkflowAssociation.CreateSiteContentTypeAssociation(WfTpl, wfName, tasksListName, historyListName);
                             wfAssociation.AutoStartCreate = true;

@@ -85,8 +85,6 @@ namespace ZenvaNex.InfoPathFormsLib
 
                 if (!Directory.Exists(destinationDirectoryName))
                     Directory.CreateDirectory(destinationDirectoryName);
-                else
-                    new DirectoryInfo(destinationDirectoryName);
 
                 // The template is copied under its own file name. GetElementsXML and GetFeatureXML
                 // reference that same name, so the copied file and the manifests must agree.

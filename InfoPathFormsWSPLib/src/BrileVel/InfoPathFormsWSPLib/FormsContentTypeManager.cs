@@ -13,11 +13,11 @@ namespace BrileVel.InfoPathFormsWSPLib
                 // and the site releases their unmanaged resources even if enumeration throws.
                 using (SPWeb web = site.OpenWeb())
                 {
-                    SPContentTypeCollection lists = web.ContentTypes;
+                    SPContentTypeCollection contentTypes = web.ContentTypes;
                     // Groups are printed once per content type, so shared group names repeat.
-                    foreach (SPContentType aList in lists)
+                    foreach (SPContentType contentType in contentTypes)
                     {
-                        Console.WriteLine(aList.Group);
+                        Console.WriteLine(contentType.Group);
                     }
                     web.Close();
                 }
